@@ -10,7 +10,7 @@ GameObject Place(string name, float x, float y, float z, string tag = "Untagged"
     new GameObject(name) { tag = tag, transform = { position = new Vector3(x, y, z) } };
 
 Place("Ground", 0f, -0.5f, 0f).AddComponent<Collider>().size = new Vector3(100f, 1f, 100f);
-new GameObject("GameManager").AddComponent<ScoreManager>();
+var manager = new GameObject("GameManager").AddComponent<ScoreManager>();
 var player = Place("Player", 0f, 1f, 0f, "Player");
 player.AddComponent<Collider>().isTrigger = true;
 player.AddComponent<rotate>();
@@ -36,7 +36,7 @@ Place("Round", 20f, 1f, 0f).AddComponent<BasicAmmoRayCast>()._hitPrefab = new Ga
 int frame = 0;
 void Show() => Console.WriteLine($"frame {frame}: zombie " +
     (GameObject.Find("Zombie") == null ? "destroyed" : $"at {zombie.transform.position} plays {animation.current}") +
-    $", health {zombieHealth.can}, second enemy {secondHealth.can}, score {ScoreManager.score:F0}" +
+    $", health {zombieHealth.can}, second enemy {secondHealth.can}, score {manager.score:F0}" +
     $", player faces {player.transform.TransformDirection(Vector3.forward)}, shows {characters.First(c => c.activeSelf).name}" +
     $", explosion {GameObject.Find("Explosion 2(Clone)") != null}, hit effect {GameObject.Find("Hit Effect(Clone)") != null}");
 

@@ -66,7 +66,7 @@ public class Enemy1 : MonoBehaviour
 
 		// Flattening the target to this height keeps turning and chasing horizontal.
 		targetPosition.y = transform.position.y;
-		Quaternion to = Quaternion.LookRotation(targetPosition - transform.position + new Vector3(0f, 0f, -270f));
+		Quaternion to = Quaternion.LookRotation(targetPosition - transform.position);
 		transform.rotation = Quaternion.Lerp(transform.rotation, to, Time.deltaTime * 5f);
 
 		switch (this.state)
@@ -92,6 +92,10 @@ public class Enemy1 : MonoBehaviour
 		if (!isGrounded)
 		{
 			fallvelocity -= 90f * GravityMult * Time.deltaTime;
+		}
+		else
+		{
+			fallvelocity = 0f;
 		}
 	}
 

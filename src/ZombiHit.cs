@@ -11,7 +11,7 @@ public class ZombiHit : MonoBehaviour
     void Start()
     {
         
-        sm = new ScoreManager();
+        sm = GameObject.Find("GameManager").GetComponent<ScoreManager>();
 
     }
 

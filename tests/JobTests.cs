@@ -2,8 +2,7 @@ using ControlFreak2;
 using UnityEngine;
 using Xunit;
 
-// The scene and the score are static, so the tests stay in one class (run one at a time), each from an
-// empty scene, and a score is checked as the difference it made.
+// The scene is static, so the tests stay in one class (run one at a time), each from an empty scene.
 public class JobTests
 {
     public JobTests()
@@ -38,18 +37,17 @@ public class JobTests
     [Fact]
     public void MuzzleWearsAnEnemyDownThenDestroysItForScoreAndAnExplosion()
     {
-        new GameObject("GameManager").AddComponent<ScoreManager>();
+        var manager = new GameObject("GameManager").AddComponent<ScoreManager>();
         new GameObject().AddComponent<muzzleHit>();
         var enemy = Make("Enemy", 10f).AddComponent<Enemy>();
         enemy.can = 20;
         CF2Input.heldButtons.Add("Fire1");
-        float before = ScoreManager.score;
         Run(1);
         Assert.Equal((1, 0), (enemy.goster, enemy.can));
         Assert.NotNull(GameObject.Find("Enemy"));
         Run(1);
         Assert.Null(GameObject.Find("Enemy"));
-        Assert.InRange(ScoreManager.score - before, 1f, 900f);
+        Assert.InRange(manager.score, 1f, 900f);
         Assert.Equal(10f, GameObject.Find("Explosion 2(Clone)").transform.position.z);
     }
 
@@ -82,13 +80,12 @@ public class JobTests
     [Fact]
     public void RoundDestroysAnEnemyOutOfHealthForScoreAndAnExplosion()
     {
-        new GameObject("GameManager").AddComponent<ScoreManager>();
+        var manager = new GameObject("GameManager").AddComponent<ScoreManager>();
         Round();
         Make("Enemy", 10f).AddComponent<Enemy>().can = 0;
-        float before = ScoreManager.score;
         Run(1);
         Assert.Null(GameObject.Find("Enemy"));
-        Assert.InRange(ScoreManager.score - before, 1f, 900f);
+        Assert.InRange(manager.score, 1f, 900f);
         Assert.NotNull(GameObject.Find("Explosion 2(Clone)"));
     }
 
@@ -110,7 +107,7 @@ public class JobTests
         var ground = Make("Ground", 0f);
         ground.transform.position = new Vector3(0f, -1f, 0f);
         ground.GetComponent<Collider>().size = new Vector3(100f, 1f, 100f);
-        Make("Player", 2f, true);
+        Make("Player", 2f, true).transform.position = new Vector3(6f, 0f, 2f);
         var zombie = new GameObject();
         zombie.transform.position = new Vector3(0f, 3f, 10f);
         var animation = zombie.AddComponent<Animation>();
@@ -121,6 +118,7 @@ public class JobTests
         Assert.Equal(0f, zombie.transform.position.y, 2);
         Assert.InRange(zombie.transform.position.z, 5f, 9f);
         Assert.Equal("Run", animation.current);
+        Assert.InRange(zombie.transform.TransformDirection(Vector3.forward).x, 0.5f, 0.7f);
         Run(200);
         Assert.InRange(zombie.transform.position.z, 1f, 3f);
         Assert.Equal("Idle", animation.current);
@@ -131,11 +129,11 @@ public class JobTests
     [InlineData("Wall", 0f)]
     public void ZombieStruckByABulletScoresOncePerContact(string tag, float gain)
     {
+        var manager = new GameObject("GameManager").AddComponent<ScoreManager>();
         Make("Zombie", 0f).AddComponent<ZombiHit>();
         Make(tag, 0f, true);
-        float before = ScoreManager.score;
         Run(2);
-        Assert.Equal(gain, ScoreManager.score - before);
+        Assert.Equal(gain, manager.score);
     }
 
     [Theory]
