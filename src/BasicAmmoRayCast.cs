@@ -42,8 +42,8 @@ public class BasicAmmoRayCast : UltraRealAmmoBase
                     {
                         // The int overload excludes its max, so kazanc is 1 to 9.
                         int kazanc = Random.Range(1, 10);
-                        float multiplayer = Random.Range(1f, 100f);
-                        GameObject.Find("GameManager").GetComponent<ScoreManager>().AddScore(kazanc, multiplayer);
+                        float multiplier = Random.Range(1f, 100f);
+                        GameObject.Find("GameManager").GetComponent<ScoreManager>().AddScore(kazanc, multiplier);
                          // Destroy waits until the frame ends, so the position below is still
                          // readable.
                          Destroy(hit.collider.gameObject); // Nesneyi yok et

@@ -4,8 +4,8 @@ public class ScoreManager : MonoBehaviour
 {
     public float score;
 
-    public void AddScore(int kazanc, float multiplayer)
+    public void AddScore(int kazanc, float multiplier)
     {
-        score += kazanc * multiplayer;
+        score += kazanc * multiplier;
     }
 }
