@@ -31,19 +31,13 @@ public class muzzleHit : MonoBehaviour
                     if (hit.collider.gameObject.GetComponent<Enemy>().can < 1)
                     {
                         
-                        int min = 1;
-                        int max = 10;
-
                         // Int Range excludes max, giving 1 to 9; float Range includes it, giving 1
                         // to 100.
-                        int rand = Random.Range(min, max);
+                        int kazanc = Random.Range(1, 10);
 
-                        float minx = 1f;
-                        float maxx = 100f;
+                        float multiplier = Random.Range(1f, 100f);
 
-                        float randx = Random.Range(minx, maxx);
-
-                        GameObject.Find("GameManager").GetComponent<ScoreManager>().AddScore(rand, randx);
+                        GameObject.Find("GameManager").GetComponent<ScoreManager>().AddScore(kazanc, multiplier);
                         // Destroy takes effect after this frame, so the position below still
                         // reads.
                         Destroy(hit.collider.gameObject);
