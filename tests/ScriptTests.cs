@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 // The scene is static, so the tests stay in one class (run one at a time), each from an empty scene.
-public class JobTests
+public class ScriptTests
 {
-    public JobTests()
+    public ScriptTests()
     {
         EngineLoop.Clear();
         CF2Input.heldButtons.Clear();
